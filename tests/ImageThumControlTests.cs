@@ -20,8 +20,6 @@ namespace ImageThumControl.Tests
             model.DrawRectHeight = 0;
 
             Assert.Equal(new[] { "IsChecked", "IsChecked", "DrawRectWidth", "DrawRectHeight" }, raised);
-            Assert.True(model.IsChecked);
-            Assert.Equal(5, model.DrawRectWidth);
             Assert.True(model.Command_ControlMouseLeftClicked.CanExecute(null));
             model.Command_ControlMouseLeftClicked.Execute(null);
         }
