@@ -203,15 +203,14 @@ namespace ImageThumControl
         public void CanvasMouseLeftButtonClick(object sender, MouseButtonEventArgs e)
         {
             // A rectangle with both sides non-zero already exists, so a canvas click only
-            // deselects it. If exactly one side is 0, neither branch runs and no new drawing can
-            // start until CanDraw or IsSelectedDrawROI toggles.
+            // deselects it. If either side is 0 there is no rectangle, so a new drawing starts.
             if (IsSelectedDrawROI && (DrawWidth != 0) && (DrawHeight != 0))
             {
                 if (IsChecked) IsChecked = false;
                 e.Handled = true;
                 _IsDrawing = false;
             }
-            else if(IsSelectedDrawROI && DrawWidth == 0 && DrawHeight == 0)
+            else if(IsSelectedDrawROI && (DrawWidth == 0 || DrawHeight == 0))
             {
                 // Start and end are set to the same point so the size callback computes 0 by 0
                 // before the mouse moves.
