@@ -114,8 +114,7 @@ namespace ImageThumControl
         /*当绘制功能状态变化，将绘制的长宽值赋值为0*/
         private static void OnCanDrawChaned(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            // The new value is read but not used; any change, on or off, clears the size.
-            bool CanDraw = (bool)e.NewValue;//获取发生变化数据的新值。
+            // Any change, on or off, clears the size.
             ImageThumb control = d as ImageThumb;
             if (control != null)
             {
