@@ -15,7 +15,7 @@ namespace ImageThumControl
     /// </summary>
     public class ImageThumb : Control, INotifyPropertyChanged
     {
-        #region Properity
+        #region Property
         /*图片*/
         public static readonly DependencyProperty ImageSourProperty = DependencyProperty.Register("ImageSour", typeof(ImageSource), typeof(ImageThumb));//DependencyProperty依赖属性
         public ImageSource ImageSour
@@ -60,7 +60,7 @@ namespace ImageThumControl
         }
 
         /*是否选中绘制ROI*/
-        public static readonly DependencyProperty IsSelectedDrawROIProperty = DependencyProperty.Register("IsSelectedDrawROI", typeof(bool), typeof(ImageThumb), new FrameworkPropertyMetadata(false,OnCanDrawChaned));//DependencyProperty依赖属性
+        public static readonly DependencyProperty IsSelectedDrawROIProperty = DependencyProperty.Register("IsSelectedDrawROI", typeof(bool), typeof(ImageThumb), new FrameworkPropertyMetadata(false,OnCanDrawChanged));//DependencyProperty依赖属性
         public bool IsSelectedDrawROI
         {
             get { return (bool)GetValue(IsSelectedDrawROIProperty); } //通过IsSelectedDrawROIProperty属性名来获取或设定IsSelectedDrawROI的属性值
@@ -104,7 +104,7 @@ namespace ImageThumControl
         /// Toggling CanDraw or IsSelectedDrawROI resets the size to 0, which is the state
         /// CanvasMouseLeftButtonClick treats as "nothing drawn yet".
         /// </summary>
-        public static readonly DependencyProperty CanDrawProperty = DependencyProperty.Register("CanDraw", typeof(bool), typeof(ImageThumb), new PropertyMetadata(false,new PropertyChangedCallback(OnCanDrawChaned)));
+        public static readonly DependencyProperty CanDrawProperty = DependencyProperty.Register("CanDraw", typeof(bool), typeof(ImageThumb), new PropertyMetadata(false,new PropertyChangedCallback(OnCanDrawChanged)));
         public bool CanDraw
         {
             get { return (bool)GetValue(CanDrawProperty); }
@@ -112,7 +112,7 @@ namespace ImageThumControl
         }
 
         /*当绘制功能状态变化，将绘制的长宽值赋值为0*/
-        private static void OnCanDrawChaned(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        private static void OnCanDrawChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             // Any change, on or off, clears the size.
             ImageThumb control = d as ImageThumb;
