@@ -209,7 +209,7 @@ namespace ImageThumControl
                 e.Handled = true;
                 _IsDrawing = false;
             }
-            else if(IsSelectedDrawROI && (DrawWidth == 0 || DrawHeight == 0))
+            else if(IsSelectedDrawROI)
             {
                 // Start and end are set to the same point so the size callback computes 0 by 0
                 // before the mouse moves.
